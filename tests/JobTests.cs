@@ -82,8 +82,10 @@ public class JobTests
         Assert.StartsWith("t=0.02s hearts=2", Pantalla);
         Teclas("e", "e", "e", "e");
         Assert.Contains("hearts=5", Pantalla);
-        Teclas("p", "p", "p", "p", "p", "p");
+        Teclas("p", "p", "p", "p", "p");
         Assert.Contains("hearts=0", Pantalla);
+        Teclas("p", "e");
+        Assert.Contains("hearts=1", Pantalla);
     }
 
     [Fact]
