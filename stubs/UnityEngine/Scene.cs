@@ -41,7 +41,6 @@ namespace UnityEngine
             objects.AddRange(joining);
             leaving.Clear();
             joining.Clear();
-            Input.keys = Array.Empty<KeyCode>();
         }
 
         /// <summary>Colliders are boxes one unit wide around their object's position.</summary>

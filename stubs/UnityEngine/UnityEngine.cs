@@ -99,7 +99,6 @@ namespace UnityEngine
     public struct Quaternion
     {
         public Vector3 eulerAngles;
-        public static Quaternion identity => new();
     }
 
     public static class Random
