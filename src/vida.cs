@@ -21,9 +21,13 @@ public class vida : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Looks up the boss by tag every frame; once it is destroyed this lookup returns null and
-        // the call throws.
-        donal = GameObject.FindGameObjectWithTag("donal").GetComponent<donal>().salud;
+        // Looks up the boss by tag every frame; once it is destroyed the last sprite stays shown.
+        GameObject jefe = GameObject.FindGameObjectWithTag("donal");
+        if (jefe == null)
+        {
+            return;
+        }
+        donal = jefe.GetComponent<donal>().salud;
         // Health above 3 or at 0 keeps the last sprite shown.
         if(this.donal == 3)
         {

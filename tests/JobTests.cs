@@ -189,6 +189,13 @@ public class JobTests
             Teclas("");
             Assert.Equal("vida" + salud, O("vida").GetComponent<SpriteRenderer>().sprite.name);
         }
+        var errores = new System.IO.StringWriter();
+        System.Console.SetError(errores);
+        Lugar(O("donal"), 0, 2);
+        Teclas("space", "10", "");
+        Assert.Null(O("donal"));
+        Assert.Equal("vida1", O("vida").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Empty(errores.ToString());
     }
 
     [Fact]
