@@ -189,10 +189,11 @@ public class JobTests
             Teclas("");
             Assert.Equal("vida" + salud, O("vida").GetComponent<SpriteRenderer>().sprite.name);
         }
-        var errores = new System.IO.StringWriter();
+        var (consola, errores) = (System.Console.Error, new System.IO.StringWriter());
         System.Console.SetError(errores);
         Lugar(O("donal"), 0, 2);
         Teclas("space", "10", "");
+        System.Console.SetError(consola);
         Assert.Null(O("donal"));
         Assert.Equal("vida1", O("vida").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Empty(errores.ToString());
