@@ -31,7 +31,7 @@ public class JobTests
     static (float, float) Pos(GameObject o) => (o.transform.position.x, o.transform.position.y);
 
     [Fact]
-    public void J1_walk_steps_one_unit_per_press_and_pauses_the_animation()
+    public void walk_steps_one_unit_per_press_and_pauses_the_animation()
     {
         Teclas("w", "w", "d", "s", "d", "a");
         Assert.Equal((1f, 1f), Pos(O("player")));
@@ -43,7 +43,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_sword_flies_the_last_way_walked_and_locks_the_player_until_it_goes()
+    public void sword_flies_the_last_way_walked_and_locks_the_player_until_it_goes()
     {
         Lugar(O("enemigo"), 10, 10);
         Teclas("a", "space");
@@ -60,7 +60,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_special_sword_at_one_heart_lets_the_player_move_and_leaves_particles()
+    public void special_sword_at_one_heart_lets_the_player_move_and_leaves_particles()
     {
         Lugar(O("enemigo"), 10, 10);
         Teclas("p", "p", "space", "a", "12");
@@ -76,7 +76,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_hearts_follow_health_between_zero_and_five()
+    public void hearts_follow_health_between_zero_and_five()
     {
         Teclas("p");
         Assert.StartsWith("t=0.02s hearts=2", Pantalla);
@@ -89,7 +89,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_blink_after_damage_keeps_enemy_and_boss_from_hurting_for_a_second()
+    public void blink_after_damage_keeps_enemy_and_boss_from_hurting_for_a_second()
     {
         Lugar(O("enemigo"), 1, 0);
         Lugar(O("donal"), -1, 0);
@@ -106,7 +106,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_floor_piece_comes_at_num_steps_up_then_every_step()
+    public void floor_piece_comes_at_num_steps_up_then_every_step()
     {
         Teclas("w", "w", "");
         Assert.Empty(Pisos);
@@ -122,7 +122,7 @@ public class JobTests
     [InlineData("d", -1f)]
     [InlineData("a", 1f)]
     [InlineData("d d", 0f)]
-    public void J6_floor_piece_shifts_against_lado_only_at_one_step_aside(string lado, float x)
+    public void floor_piece_shifts_against_lado_only_at_one_step_aside(string lado, float x)
     {
         foreach (var tecla in lado.Split(' '))
             Teclas(tecla);
@@ -131,7 +131,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_enemy_walks_facing_its_way_and_loses_health_to_the_sword()
+    public void enemy_walks_facing_its_way_and_loses_health_to_the_sword()
     {
         var enemigo = O("enemigo");
         enemigo.GetComponent<enemigo>().velocidad = 1;
@@ -148,7 +148,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_enemy_contact_costs_a_heart()
+    public void enemy_contact_costs_a_heart()
     {
         Lugar(O("enemigo"), 1, 0);
         Teclas("d", "");
@@ -156,7 +156,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_boss_blinks_after_a_sword_hit_and_leaves_its_effect_at_zero()
+    public void boss_blinks_after_a_sword_hit_and_leaves_its_effect_at_zero()
     {
         var jefe = O("donal");
         Lugar(jefe, 0, 2);
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_boss_contact_costs_a_heart()
+    public void boss_contact_costs_a_heart()
     {
         Lugar(O("donal"), -1, 0);
         Teclas("a", "");
@@ -180,7 +180,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_health_bar_shows_the_boss_health()
+    public void health_bar_shows_the_boss_health()
     {
         var d = O("donal").GetComponent<donal>();
         foreach (var salud in new[] { 3, 2, 1 })
@@ -200,7 +200,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_armed_trap_hurts_a_player_on_it_once_per_armed_phase()
+    public void armed_trap_hurts_a_player_on_it_once_per_armed_phase()
     {
         Teclas("s", "s", "45");
         Assert.Equal("trampa1", O("trampa").GetComponent<SpriteRenderer>().sprite.name);
@@ -216,7 +216,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_trap_ignores_a_blinking_player_who_steps_on_it()
+    public void trap_ignores_a_blinking_player_who_steps_on_it()
     {
         Teclas("");
         Jugador.iniframes = true;
@@ -229,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_coin_goes_when_the_player_touches_it()
+    public void coin_goes_when_the_player_touches_it()
     {
         Teclas("a", "a", "s", "");
         Assert.NotNull(O("moneda"));
