@@ -8,7 +8,7 @@ public class vida : MonoBehaviour
     public Sprite vida3;
     public Sprite vida2;
     public Sprite vida1;
-    private int donal;
+    private int saludDonal;
     private SpriteRenderer spriteRenderer;
     private int vid = 3;
 
@@ -27,17 +27,17 @@ public class vida : MonoBehaviour
         {
             return;
         }
-        donal = jefe.GetComponent<donal>().salud;
+        saludDonal = jefe.GetComponent<donal>().salud;
         // Health above 3 or at 0 keeps the last sprite shown.
-        if(this.donal == 3)
+        if(this.saludDonal == 3)
         {
             spriteRenderer.sprite = vida3;
         }
-        else if (this.donal == 2)
+        else if (this.saludDonal == 2)
         {
             spriteRenderer.sprite = vida2;
         }
-        else if (this.donal == 1)
+        else if (this.saludDonal == 1)
         {
             spriteRenderer.sprite = vida1;
         }
